@@ -18,6 +18,9 @@ public class deleteInvisible : MonoBehaviour
 	public void OnBecameInvisible()
 	{
 		if(transform.position.x < 0)
+		{
+			GameObject.FindGameObjectWithTag("Respawn").SendMessage("incrScore");
 			Destroy(gameObject);
+		}
 	}
 }
