@@ -201,7 +201,8 @@ namespace UnityEngine
 			foreach (var s in Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(s => !s.started).ToList())
 			{
 				s.started = true;
-				if (Invoke(s, "Start") is IEnumerator routine)
+				var start = s.GetType().GetMethod("Start");
+				if (start != null && Invoke(s, start) is IEnumerator routine)
 					Resume(routine);
 			}
 			if (Time.timeScale > 0)
@@ -289,22 +290,25 @@ namespace UnityEngine
 		{
 			bool found = false;
 			foreach (var s in g.components.OfType<MonoBehaviour>().ToList())
-				if (s.GetType().GetMethod(method) != null)
+			{
+				var m = s.GetType().GetMethod(method);
+				if (m != null)
 				{
 					found = true;
-					Invoke(s, method, args);
+					Invoke(s, m, args);
 				}
+			}
 			return found;
 		}
 
 		/// <summary>
 		/// A script's exception is printed and the frame goes on, as in Unity.
 		/// </summary>
-		static object Invoke(MonoBehaviour s, string method, params object[] args)
+		static object Invoke(MonoBehaviour s, MethodInfo method, params object[] args)
 		{
 			try
 			{
-				return s.GetType().GetMethod(method)?.Invoke(s, args);
+				return method.Invoke(s, args);
 			}
 			catch (TargetInvocationException e)
 			{
