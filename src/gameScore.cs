@@ -76,10 +76,10 @@ public class gameScore : MonoBehaviour
 			PlayerPrefs.SetInt ("High Score", score1);
 			highscore = score1;
 		}
-		if(Input.touchCount == 1){
+		if(Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Began && !gameover){
 			ballObj.SendMessage("jumpPlayer");
 		}
-		if(Input.anyKeyDown){
+		if(Input.anyKeyDown && !gameover){
 			ballObj.SendMessage("jumpPlayer");
 		}
 	}

@@ -163,9 +163,13 @@ public class jobs
 		Input.touchCount = 2;
 		Engine.Frame();
 		Assert.True(ball.velocity.y < 6);
+		Engine.Frame();
 		Input.touchCount = 1;
 		Engine.Frame();
 		Assert.Equal(6, ball.velocity.y);
+		Input.touchCount = 1;
+		Engine.Frame();
+		Assert.True(ball.velocity.y < 6);
 	}
 
 	[Fact]

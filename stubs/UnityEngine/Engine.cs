@@ -226,6 +226,7 @@ namespace UnityEngine
 					Call(g, "OnBecameInvisible");
 				g.seen = seen;
 			}
+			Input.held = Input.touchCount > 0;
 			Input.touchCount = 0;
 			Input.anyKeyDown = false;
 			click = null;

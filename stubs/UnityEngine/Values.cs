@@ -111,13 +111,27 @@ namespace UnityEngine
 		}
 	}
 
+	public enum TouchPhase { Began, Stationary }
+
+	public struct Touch
+	{
+		public TouchPhase phase;
+	}
+
 	/// <summary>
-	/// Holds for the one frame for which the start or a test sets it.
+	/// Holds for the one frame for which the start or a test sets it. A touch on the frame after
+	/// another is the same finger resting.
 	/// </summary>
 	public static class Input
 	{
 		public static int touchCount;
 		public static bool anyKeyDown;
+		internal static bool held;
+
+		public static Touch GetTouch(int index)
+		{
+			return new Touch { phase = held ? TouchPhase.Stationary : TouchPhase.Began };
+		}
 	}
 
 	public static class Application
