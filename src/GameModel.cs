@@ -21,9 +21,8 @@ public class GameModel : MonoBehaviour
 		Sphere.transform.position = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width * 0.2F, Screen.height - Screen.height * 0.2F,0));
 		// ScreenToWorldPoint gives a z set by the camera, so z is forced to 0 to keep the ball on
 		// the same plane as the platforms.
-		float z = 0.0F;
 		var sphereLocation = Sphere.transform.position;
-		sphereLocation.z = z;
+		sphereLocation.z = 0;
 		Sphere.transform.position = sphereLocation;
 		// Moves the camera back to z -10 so it views the z 0 plane again.
 		mainCamera.transform.position = new Vector3(0,0,-10);
@@ -37,9 +36,8 @@ public class GameModel : MonoBehaviour
 	public void resetall(){
 		mainCamera.transform.position = new Vector3(0,0,0);
 		Sphere.transform.position = mainCamera.ScreenToWorldPoint(new Vector3(Screen.width * 0.2F, Screen.height - 10, 0));
-		float z = 0.0F;
 		var sphereLocation = Sphere.transform.position;
-		sphereLocation.z = z;
+		sphereLocation.z = 0;
 		Sphere.transform.position = sphereLocation;
 		Instantiate(restingPlat, mainCamera.ScreenToWorldPoint(new Vector3(250, Random.Range(100,Screen.height - 100), 0)),transform.rotation);
 		Instantiate(restingPlat, mainCamera.ScreenToWorldPoint(new Vector3(500, Random.Range(100,Screen.height - 100), 0)), transform.rotation);

@@ -11,10 +11,8 @@ public class PlayerJump : MonoBehaviour
 	/// </summary>
 	public void jumpPlayer()
 	{
-		float y = JumpVelocity;
-		rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, y);
-		float x = 0;
-		rigidbody2D.velocity = new Vector2(x, rigidbody2D.velocity.y);
+		rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, JumpVelocity);
+		rigidbody2D.velocity = new Vector2(0, rigidbody2D.velocity.y);
 	}
 
 	/// <summary>

@@ -10,7 +10,6 @@ public class backMotion : MonoBehaviour
 	public void Start()
 	{		
 		rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x, 0);
-		float speed = -7.5F;
-		rigidbody2D.velocity = new Vector2(speed, rigidbody2D.velocity.y);
+		rigidbody2D.velocity = new Vector2(-7.5F, rigidbody2D.velocity.y);
 	}
 }
