@@ -49,8 +49,8 @@ public class gameScore : MonoBehaviour
 
 	public void Start()
 	{
-		scalex = Screen.width * 1f / originalWidth;
-	    scaley = Screen.height * 1f / originalHeight;
+		scalex = Screen.width / originalWidth;
+	    scaley = Screen.height / originalHeight;
 		// Each run shifts the stored CScore into LScore, then resets CScore to 0. The final score
 		// is written back on game over.
 		highscore = PlayerPrefs.GetInt ("High Score");
@@ -94,10 +94,10 @@ public class gameScore : MonoBehaviour
 			// Keeps time at normal speed while the debris and the game over screen are shown.
 			Time.timeScale = 1;
 			GUI.contentColor = Color.red;
-			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height *0.4f,Screen.width * 0.4f * scalex * 1f,Screen.height * 0.2f * scaley * 1f),"High Score");
-			GUI.Label(new Rect(Screen.width * 0.8f,Screen.height *0.55f,Screen.width * 0.2f * scalex * 1f,Screen.height * 0.2f * scaley * 1f),""+highscore);
-			GUI.Label(new Rect(Screen.width * 0.17f,Screen.height *0.4f,Screen.width * 0.2f * scalex * 1f,Screen.height * 0.2f * scaley * 1f),"Score");
-			GUI.Label(new Rect(Screen.width * 0.23f,Screen.height *0.55f,Screen.width * 0.2f * scalex * 1f,Screen.height * 0.2f * scaley * 1f),""+score1);
+			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height *0.4f,Screen.width * 0.4f * scalex,Screen.height * 0.2f * scaley),"High Score");
+			GUI.Label(new Rect(Screen.width * 0.8f,Screen.height *0.55f,Screen.width * 0.2f * scalex,Screen.height * 0.2f * scaley),""+highscore);
+			GUI.Label(new Rect(Screen.width * 0.17f,Screen.height *0.4f,Screen.width * 0.2f * scalex,Screen.height * 0.2f * scaley),"Score");
+			GUI.Label(new Rect(Screen.width * 0.23f,Screen.height *0.55f,Screen.width * 0.2f * scalex,Screen.height * 0.2f * scaley),""+score1);
 			// The unlabelled button restarts the game scene. Its look comes from pauseSkin.
 			if(GUI.Button (new Rect(Screen.width * 0.5f - 25,Screen.height*0.4f,100 * scalex,100 * scalex),"")){
 				Application.LoadLevel("platgame");
@@ -114,17 +114,17 @@ public class gameScore : MonoBehaviour
 				gameObject.SendMessage("pausemenu");
 			}
 			GUI.contentColor = Color.red;
-			GUI.Label(new Rect(Screen.width * 0.2f,Screen.height *0.4f,Screen.width * 0.4f * scalex * 1f,Screen.height * 0.2f * scaley * 1f),"High Score");
-			GUI.Label(new Rect(Screen.width * 0.3f,Screen.height *0.55f,Screen.width * 0.2f * scalex * 1f,Screen.height * 0.2f * scaley * 1f),""+highscore);
-			GUI.Label(new Rect(Screen.width * 0.67f,Screen.height *0.4f,Screen.width * 0.2f * scalex * 1f,Screen.height * 0.2f * scaley * 1f),"Score");
-			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height *0.55f,Screen.width * 0.2f * scalex * 1f,Screen.height * 0.2f * scaley * 1f),""+score1);
+			GUI.Label(new Rect(Screen.width * 0.2f,Screen.height *0.4f,Screen.width * 0.4f * scalex,Screen.height * 0.2f * scaley),"High Score");
+			GUI.Label(new Rect(Screen.width * 0.3f,Screen.height *0.55f,Screen.width * 0.2f * scalex,Screen.height * 0.2f * scaley),""+highscore);
+			GUI.Label(new Rect(Screen.width * 0.67f,Screen.height *0.4f,Screen.width * 0.2f * scalex,Screen.height * 0.2f * scaley),"Score");
+			GUI.Label(new Rect(Screen.width * 0.7f,Screen.height *0.55f,Screen.width * 0.2f * scalex,Screen.height * 0.2f * scaley),""+score1);
 		}
 		else{
 			GUI.skin = graSkin;
 			graSkin.label.fontSize = (int)(68 * scalex);
 			GUI.contentColor = Color.red;
-			GUI.Label(new Rect(Screen.width * 0.05f,Screen.height *0.1f,Screen.width * 0.2f * scalex * 1f,Screen.height * 0.15f * scaley * 1f),"Score");
-			GUI.Label(new Rect(Screen.width * 0.1f,Screen.height *0.2f,Screen.width * 0.2f * scalex * 1f,Screen.height * 0.15f * scaley * 1f),""+score1);
+			GUI.Label(new Rect(Screen.width * 0.05f,Screen.height *0.1f,Screen.width * 0.2f * scalex,Screen.height * 0.15f * scaley),"Score");
+			GUI.Label(new Rect(Screen.width * 0.1f,Screen.height *0.2f,Screen.width * 0.2f * scalex,Screen.height * 0.15f * scaley),""+score1);
 			if(GUI.Button (new Rect(Screen.width * 0.5f - 25,Screen.height*0.1f,50 * scalex,50 * scalex),"")){
 				// timeScale is set to 0 here and again in pausemenu. Either one alone is enough to
 				// pause.
